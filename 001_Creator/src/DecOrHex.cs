@@ -63,6 +63,7 @@ namespace Creator
             this.txtHexDec.TabIndex = 33;
             this.txtHexDec.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtHexDec_KeyDown);
             this.txtHexDec.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtHexDec_KeyPress);
+            this.txtHexDec.TextChanged += new System.EventHandler(this.txtHexDec_TextChanged);
             // 
             // flowLayoutPanel1
             // 
@@ -129,6 +130,8 @@ namespace Creator
                     this._DecHex = value;
                     NotifyPropertyChanged("DecHex");
                 }
+                // The value shows in the checked base, as SetDecHex writes it.
+                txtHexDec.Text = radHex.Checked ? value.ToString("X4") : value.ToString();
             }
         }
 
@@ -224,6 +227,16 @@ namespace Creator
                 }
                 txtHexDec.Text = _DecHex.ToString();
             }
+        }
+
+        /// <summary>
+        /// The text, read in the checked base, is the value; text that does not parse gives 0, as
+        /// in SetDecHex.
+        /// </summary>
+        private void txtHexDec_TextChanged(object sender, EventArgs e)
+        {
+            uint.TryParse(txtHexDec.Text.Trim(), radHex.Checked ? NumberStyles.HexNumber : NumberStyles.Integer,
+                          CultureInfo.InvariantCulture, out _DecHex);
         }
 
         private void NotifyPropertyChanged(String info)

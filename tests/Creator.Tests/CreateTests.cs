@@ -1,0 +1,108 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DTVProcess;
+using Xunit;
+
+namespace Creator.Tests
+{
+    /// <summary>
+    /// The jobs of the main window, clicked through as a user does. They share LCNListData.xml and
+    /// the log, so they run one at a time.
+    /// </summary>
+    [Collection("MainWindow")]
+    public class CreateTests
+    {
+        private static void AssertSucceeded(string[] message)
+        {
+            Assert.NotNull(message);
+            Assert.True(message[0] != "Error Message", message[1]);
+        }
+
+        [Fact]
+        public void Slideshow_stream_carries_service_NIT_and_pieces_and_settings_come_back()
+        {
+            string output = Media.NewOutput("slideshow.ts");
+            MainWindow.ForgetSettings();
+            using (var window = new MainWindow())
+            {
+                window.Do(() =>
+                {
+                    window.Control<ListBox>("lstFiles").Items.AddRange(new object[] { Media.PictureA, Media.PictureB });
+                    window.Control<TextBox>("txtAudioPath").Text = Media.Audio;
+                    window.Control<TextBox>("txtSavingDir").Text = output;
+                    window.Control<NumericUpDown>("numPictureDuration").Value = 1;
+                    window.Control<NumericUpDown>("numOutputQuality").Value = 1;
+                    window.Control<NumericUpDown>("numRate").Value = 2;
+                    window.Control<TextBox>("txtServiceName").Text = "Test Service";
+                    window.Control<TextBox>("txtServiceProvider").Text = "Test Provider";
+                    window.Control<DecOrHex>("decServiceID").DecHex = 0x0102;
+                    window.Control<DecOrHex>("decTSID").DecHex = 0x0203;
+                    window.Control<DecOrHex>("decOriginalNetworkID").DecHex = 0x0304;
+                    window.Control<DecOrHex>("decPrivateData").DecHex = 0x28;
+                    window.Control<NumericUpDown>("numNITVersionNumber").Value = 5;
+                    window.Control<DataGridView>("dgvLCN").DataSource = new BindingList<LCN>()
+                    {
+                        new LCN() { ServiceID = 0x0102, logical_channel_number = 5, IsVisible = true },
+                        new LCN() { ServiceID = 0x0103, logical_channel_number = 800, LCN10 = true }
+                    };
+                    window.Control<CheckBox>("chkFilterNullPKT").Checked = true;
+                    window.Control<ComboBox>("cmbModulator").SelectedItem = Modulator.M3558;
+                    window.Control<NumericUpDown>("numFileSeparatedSize").Value = 0.1m;
+                    window.Control<CheckBox>("chkRememberSetting").Checked = true;
+                });
+                window.Click("btnCreate");
+                AssertSucceeded(window.WaitForMessage(180));
+            }
+
+            // The service, as ffmpeg wrote it and ffprobe reads it.
+            string programs = Media.Probe(output, "program=program_id,pmt_pid:program_tags=service_name,service_provider");
+            Assert.Contains("program_id=258", programs);
+            Assert.Contains("pmt_pid=4096", programs);
+            Assert.Contains("service_name=Test Service", programs);
+            Assert.Contains("service_provider=Test Provider", programs);
+            Assert.Contains("codec_name=mpeg2video", Media.Probe(output, "stream=codec_name"));
+            // TS ID in the PAT, original network ID in the SDT.
+            byte[] pat = Media.FirstSection(output, 0x00);
+            Assert.Equal(0x0203, (pat[3] << 8) | pat[4]);
+            byte[] sdt = Media.FirstSection(output, 0x11);
+            Assert.Equal(0x0304, (sdt[8] << 8) | sdt[9]);
+
+            // The NIT: network 0x0304, version 5, one stream with the private data specifier and
+            // the LCN table, then a CRC that checks.
+            byte[] nit = Media.FirstSection(output, 0x10);
+            byte[] expected =
+            {
+                0x40, 0xF0, 0x23, 0x03, 0x04, 0xCB, 0x00, 0x00, 0xF0, 0x00, 0xF0, 0x16,
+                0x02, 0x03, 0x03, 0x04, 0xF0, 0x10, 0x5F, 0x04, 0x00, 0x00, 0x00, 0x28,
+                0x83, 0x08, 0x01, 0x02, 0xC0, 0x05, 0x01, 0x03, 0x7F, 0x20
+            };
+            Assert.Equal(expected, nit.Take(expected.Length).ToArray());
+            Assert.True(DTVProcessTests.CrcChecks(nit));
+
+            // Null packets filtered; the pieces are at most 0.1 MiB and make up the output.
+            Assert.DoesNotContain(Media.Packets(output), p => Media.Pid(p) == 0x1FFF);
+            string[] pieces = Enumerable.Range(0, 100).Select(i => Path.Combine(Path.GetDirectoryName(output), "slideshow_" + i + ".ts"))
+                                        .TakeWhile(File.Exists).ToArray();
+            Assert.True(pieces.Length > 1);
+            Assert.All(pieces, p => Assert.True(new FileInfo(p).Length <= 0.1 * 1024 * 1024));
+            Assert.Equal(File.ReadAllBytes(output), pieces.SelectMany(File.ReadAllBytes).ToArray());
+
+            // Each step is in the day's log.
+            string log = Path.Combine("/CreatorTXTLog", DateTime.Now.ToString("yyyyMM"), DateTime.Now.ToString("yyyy-MM-dd") + ".txt");
+            Assert.Contains("Write NIT", File.ReadAllText(log));
+
+            // The next start restores what was saved.
+            using (var window = new MainWindow())
+            {
+                Assert.Equal(2, window.Get(() => window.Control<ListBox>("lstFiles").Items.Count));
+                Assert.Equal("Test Service", window.Get(() => window.Control<TextBox>("txtServiceName").Text));
+                Assert.Equal(0x0304u, window.Get(() => window.Control<DecOrHex>("decOriginalNetworkID").DecHex));
+                Assert.Equal("0304", window.Get(() => window.Control<DecOrHex>("decOriginalNetworkID").Controls[0].Controls[0].Text));
+                Assert.Equal(800, window.Get(() => ((BindingList<LCN>)window.Control<DataGridView>("dgvLCN").DataSource)[1].logical_channel_number));
+            }
+        }
+    }
+}
