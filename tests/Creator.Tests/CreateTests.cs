@@ -104,5 +104,127 @@ namespace Creator.Tests
                 Assert.Equal(800, window.Get(() => ((BindingList<LCN>)window.Control<DataGridView>("dgvLCN").DataSource)[1].logical_channel_number));
             }
         }
+
+        [Fact]
+        public void Video_clips_follow_the_slideshow_in_H264_and_settings_are_cleared_unless_remembered()
+        {
+            string output = Media.NewOutput("video.ts");
+            MainWindow.ForgetSettings();
+            using (var window = new MainWindow())
+            {
+                window.Do(() =>
+                {
+                    window.Control<ListBox>("lstFiles").Items.AddRange(new object[] { Media.PictureA, Media.Video });
+                    window.Control<TextBox>("txtSavingDir").Text = output;
+                    window.Control<NumericUpDown>("numPictureDuration").Value = 1;
+                    window.Control<NumericUpDown>("numRate").Value = 3;
+                    window.Control<CheckBox>("chkH264").Checked = true;
+                    window.Control<ComboBox>("cmbModulator").SelectedItem = Modulator.M3556;
+                });
+                window.Click("btnCreate");
+                AssertSucceeded(window.WaitForMessage(180));
+            }
+
+            Assert.Contains("codec_name=h264", Media.Probe(output, "stream=codec_name"));
+            // The picture for a second, then the 2 s clip.
+            double duration = double.Parse(Media.Probe(output, "format=duration").Split('=')[1], System.Globalization.CultureInfo.InvariantCulture);
+            Assert.InRange(duration, 2.5, 3.5);
+            // Not filtered: the null packets that the NIT did not take stay.
+            Assert.Contains(Media.Packets(output), p => Media.Pid(p) == 0x1FFF);
+            Assert.Contains(Media.Packets(output), p => Media.Pid(p) == 0x10);
+            Assert.False(File.Exists(Path.Combine(Path.GetDirectoryName(output), "video_0.ts")));
+
+            using (var window = new MainWindow())
+            {
+                Assert.Equal(0, window.Get(() => window.Control<ListBox>("lstFiles").Items.Count));
+            }
+        }
+
+        [Fact]
+        public void Cancel_ends_ffmpeg_and_no_later_step_runs()
+        {
+            string output = Media.NewOutput("cancelled.ts");
+            MainWindow.ForgetSettings();
+            using (var window = new MainWindow())
+            {
+                window.Do(() =>
+                {
+                    window.Control<ListBox>("lstFiles").Items.Add(Media.LongVideo);
+                    window.Control<TextBox>("txtSavingDir").Text = output;
+                });
+                window.Click("btnCreate");
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                while (!File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Temp", "joined.ts")) && watch.Elapsed.TotalSeconds < 60)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+                window.Click("btnCancel");
+                while (!window.Get(() => window.Control<Button>("btnCreate").Enabled) && watch.Elapsed.TotalSeconds < 90)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+
+                Assert.True(window.Get(() => window.Control<Button>("btnCreate").Enabled));
+                Assert.Null(window.WaitForMessage(2));
+            }
+            Assert.Empty(System.Diagnostics.Process.GetProcessesByName("ffmpeg"));
+            Assert.False(File.Exists(output));
+        }
+
+        [Fact]
+        public void Selecting_a_file_shows_a_still_and_Play_starts_ffplay_on_the_output()
+        {
+            string output = Media.NewOutput("play.ts");
+            Media.Run("ffmpeg", "-v error -f lavfi -i testsrc=duration=30 -f mpegts \"" + output + "\"");
+            MainWindow.ForgetSettings();
+            using (var window = new MainWindow())
+            {
+                window.Do(() =>
+                {
+                    window.Control<ListBox>("lstFiles").Items.Add(Media.Video);
+                    window.Control<ListBox>("lstFiles").SelectedIndex = 0;
+                    window.Control<TextBox>("txtSavingDir").Text = output;
+                });
+                Assert.Equal(352, window.Get(() => window.Control<PictureBox>("picPreview").Image.Width));
+
+                window.Click("btnPlay");
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                System.Diagnostics.Process[] players;
+                while ((players = System.Diagnostics.Process.GetProcessesByName("ffplay")).Length == 0 && watch.Elapsed.TotalSeconds < 20)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+                Assert.Single(players);
+                players[0].Kill();
+            }
+        }
+
+        [Fact]
+        public void Mistakes_are_refused_with_an_error_message()
+        {
+            MainWindow.ForgetSettings();
+            using (var window = new MainWindow())
+            {
+                // An empty file list.
+                window.Do(() => window.Control<TextBox>("txtSavingDir").Text = Media.NewOutput("out.ts"));
+                window.Click("btnCreate");
+                Assert.Equal("Error Message", window.WaitForMessage(10)[0]);
+
+                // A missing file.
+                window.Do(() => window.Control<ListBox>("lstFiles").Items.Add(Path.Combine(Media.Dir, "missing.png")));
+                window.Click("btnCreate");
+                Assert.Equal(new[] { "Error Message", "File not found: " + Path.Combine(Media.Dir, "missing.png") }, window.WaitForMessage(10));
+
+                // A failure inside Create: the output's folder does not exist.
+                window.Do(() =>
+                {
+                    window.Control<ListBox>("lstFiles").Items[0] = Media.PictureA;
+                    window.Control<NumericUpDown>("numPictureDuration").Value = 1;
+                    window.Control<TextBox>("txtSavingDir").Text = Path.Combine(Media.Dir, "no such folder", "out.ts");
+                });
+                window.Click("btnCreate");
+                Assert.Equal("Error Message", window.WaitForMessage(120)[0]);
+            }
+        }
     }
 }

@@ -15,7 +15,6 @@ namespace Creator.Tests
     public sealed class MainWindow : IDisposable
     {
         public FormMain Form { get; private set; }
-        private readonly Thread ui;
 
         static MainWindow()
         {
@@ -38,17 +37,35 @@ namespace Creator.Tests
             ProcessXML.RemoveFromXML();
         }
 
+        /// <summary>
+        /// One UI thread for every window, as in the program, where Create's completion comes back
+        /// to the thread that started it.
+        /// </summary>
+        private static Control uiThread;
+
         public MainWindow()
         {
+            if (uiThread == null)
+            {
+                var ready = new ManualResetEvent(false);
+                var thread = new Thread(() =>
+                {
+                    uiThread = new Control();
+                    uiThread.CreateControl();
+                    ready.Set();
+                    Application.Run();
+                }) { IsBackground = true };
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+                ready.WaitOne();
+            }
             var shown = new ManualResetEvent(false);
-            ui = new Thread(() =>
+            uiThread.Invoke((Action)(() =>
             {
                 Form = new FormMain();
                 Form.Shown += (s, e) => shown.Set();
-                Application.Run(Form);
-            });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
+                Form.Show();
+            }));
             Assert(shown.WaitOne(TimeSpan.FromSeconds(30)), "FormMain did not open");
         }
 
@@ -114,11 +131,7 @@ namespace Creator.Tests
 
         public void Dispose()
         {
-            if (Form.IsHandleCreated)
-            {
-                Form.BeginInvoke((Action)(() => Form.Close()));
-            }
-            ui.Join(TimeSpan.FromSeconds(30));
+            Form.Invoke((Action)(() => Form.Close()));
         }
     }
 }

@@ -16,6 +16,7 @@ namespace Creator.Tests
         public static readonly string PictureB = Make("b.jpg", "-f lavfi -i smptebars=size=800x600 -frames:v 1");
         public static readonly string Audio = Make("a.wav", "-f lavfi -i sine=frequency=440:duration=3");
         public static readonly string Video = Make("v.mp4", "-f lavfi -i testsrc2=size=720x576:rate=25 -f lavfi -i sine=duration=2 -t 2 -shortest");
+        public static readonly string LongVideo = Make("long.mpg", "-f lavfi -i testsrc=size=320x240:rate=25 -t 300");
 
         private static string Make(string name, string args)
         {
