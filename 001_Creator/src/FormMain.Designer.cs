@@ -77,6 +77,10 @@ namespace Creator
             this.btnCreate = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.btnPlay = new System.Windows.Forms.Button();
+            this.colServiceID = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colLogicalChannelNumber = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colIsVisible = new System.Windows.Forms.DataGridViewCheckBoxColumn();
+            this.colLCN10 = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.openFileDialogFiles = new System.Windows.Forms.OpenFileDialog();
             this.openFileDialogAudio = new System.Windows.Forms.OpenFileDialog();
             this.saveFileDialogTS = new System.Windows.Forms.SaveFileDialog();
@@ -510,6 +514,11 @@ namespace Creator
             // dgvLCN
             // 
             this.dgvLCN.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dgvLCN.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.colServiceID,
+            this.colLogicalChannelNumber,
+            this.colIsVisible,
+            this.colLCN10});
             this.dgvLCN.Location = new System.Drawing.Point(850, 28);
             this.dgvLCN.Name = "dgvLCN";
             this.dgvLCN.Size = new System.Drawing.Size(420, 240);
@@ -614,6 +623,26 @@ namespace Creator
             this.btnPlay.Text = "Play";
             this.btnPlay.UseVisualStyleBackColor = true;
             this.btnPlay.Click += new System.EventHandler(this.btnPlay_Click);
+            // 
+            // colServiceID
+            // 
+            this.colServiceID.HeaderText = "Service ID";
+            this.colServiceID.Name = "colServiceID";
+            // 
+            // colLogicalChannelNumber
+            // 
+            this.colLogicalChannelNumber.HeaderText = "LCN";
+            this.colLogicalChannelNumber.Name = "colLogicalChannelNumber";
+            // 
+            // colIsVisible
+            // 
+            this.colIsVisible.HeaderText = "Visible";
+            this.colIsVisible.Name = "colIsVisible";
+            // 
+            // colLCN10
+            // 
+            this.colLCN10.HeaderText = "LCN10";
+            this.colLCN10.Name = "colLCN10";
             // 
             // openFileDialogFiles
             // 
@@ -756,6 +785,10 @@ namespace Creator
         private System.Windows.Forms.Button btnCreate;
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.Button btnPlay;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colServiceID;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colLogicalChannelNumber;
+        private System.Windows.Forms.DataGridViewCheckBoxColumn colIsVisible;
+        private System.Windows.Forms.DataGridViewCheckBoxColumn colLCN10;
         private System.Windows.Forms.OpenFileDialog openFileDialogFiles;
         private System.Windows.Forms.OpenFileDialog openFileDialogAudio;
         private System.Windows.Forms.SaveFileDialog saveFileDialogTS;

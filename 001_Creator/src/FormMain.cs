@@ -29,7 +29,6 @@ namespace Creator
         {
             InitializeComponent();
             this.cmbModulator.DataSource = Enum.GetValues(typeof(Modulator));
-            this.dgvLCN.DataSource = new BindingList<LCN>();
         }
 
         private void FormMain_Load(object sender, EventArgs e)
@@ -58,7 +57,13 @@ namespace Creator
                 TSID = (int)decTSID.DecHex,
                 OriginalNetworkID = (int)decOriginalNetworkID.DecHex,
                 NITVersionNumber = (int)numNITVersionNumber.Value,
-                LCNs = ((BindingList<LCN>)dgvLCN.DataSource).ToList(),
+                LCNs = dgvLCN.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => new LCN()
+                {
+                    ServiceID = Convert.ToInt32(r.Cells[colServiceID.Index].Value),
+                    logical_channel_number = Convert.ToInt32(r.Cells[colLogicalChannelNumber.Index].Value),
+                    IsVisible = Convert.ToBoolean(r.Cells[colIsVisible.Index].Value),
+                    LCN10 = Convert.ToBoolean(r.Cells[colLCN10.Index].Value)
+                }).ToList(),
                 PrivateData = decPrivateData.DecHex,
                 NITSendingInterval = (int)numNITSendingInterval.Value,
                 OutputSize = cmbOutputSize.Text.Trim(),
@@ -85,8 +90,8 @@ namespace Creator
             decTSID.DecHex = (uint)config.TSID;
             decOriginalNetworkID.DecHex = (uint)config.OriginalNetworkID;
             numNITVersionNumber.Value = config.NITVersionNumber;
-            // A new list, as adding to the bound one upsets the grid's new row under Mono.
-            dgvLCN.DataSource = new BindingList<LCN>(config.LCNs);
+            dgvLCN.Rows.Clear();
+            config.LCNs.ForEach(l => dgvLCN.Rows.Add(l.ServiceID, l.logical_channel_number, l.IsVisible, l.LCN10));
             decPrivateData.DecHex = config.PrivateData;
             numNITSendingInterval.Value = config.NITSendingInterval;
             cmbOutputSize.Text = config.OutputSize;

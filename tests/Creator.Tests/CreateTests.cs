@@ -1,9 +1,7 @@
 using System;
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using DTVProcess;
 using Xunit;
 
 namespace Creator.Tests
@@ -43,11 +41,9 @@ namespace Creator.Tests
                     window.Control<DecOrHex>("decOriginalNetworkID").DecHex = 0x0304;
                     window.Control<DecOrHex>("decPrivateData").DecHex = 0x28;
                     window.Control<NumericUpDown>("numNITVersionNumber").Value = 5;
-                    window.Control<DataGridView>("dgvLCN").DataSource = new BindingList<LCN>()
-                    {
-                        new LCN() { ServiceID = 0x0102, logical_channel_number = 5, IsVisible = true },
-                        new LCN() { ServiceID = 0x0103, logical_channel_number = 800, LCN10 = true }
-                    };
+                    // Service ID, LCN, visible, LCN10, as typed into the grid.
+                    window.Control<DataGridView>("dgvLCN").Rows.Add("258", "5", true, false);
+                    window.Control<DataGridView>("dgvLCN").Rows.Add("259", "800", false, true);
                     window.Control<CheckBox>("chkFilterNullPKT").Checked = true;
                     window.Control<ComboBox>("cmbModulator").SelectedItem = Modulator.M3558;
                     window.Control<NumericUpDown>("numFileSeparatedSize").Value = 0.1m;
@@ -101,7 +97,7 @@ namespace Creator.Tests
                 Assert.Equal("Test Service", window.Get(() => window.Control<TextBox>("txtServiceName").Text));
                 Assert.Equal(0x0304u, window.Get(() => window.Control<DecOrHex>("decOriginalNetworkID").DecHex));
                 Assert.Equal("0304", window.Get(() => window.Control<DecOrHex>("decOriginalNetworkID").Controls[0].Controls[0].Text));
-                Assert.Equal(800, window.Get(() => ((BindingList<LCN>)window.Control<DataGridView>("dgvLCN").DataSource)[1].logical_channel_number));
+                Assert.Equal(800, window.Get(() => window.Control<DataGridView>("dgvLCN").Rows[1].Cells[1].Value));
             }
         }
 
