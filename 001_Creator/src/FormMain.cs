@@ -150,8 +150,9 @@ namespace Creator
                 return;
             }
             string previewPath = Path.Combine(Path.GetTempPath(), "CreatorPreview.jpg");
-            new FFMPEGProcess().DeleteFile(previewPath);
-            new FFMPEGProcess().Capture(file, previewPath);
+            FFMPEGProcess process = new FFMPEGProcess();
+            process.DeleteFile(previewPath);
+            process.Capture(file, previewPath);
             if (File.Exists(previewPath))
             {
                 // Read into memory, so the file is not kept locked by the picture.

@@ -168,10 +168,8 @@ namespace Creator.Tests
         }
 
         [Fact]
-        public void Selecting_a_file_shows_a_still_and_Play_starts_ffplay_on_the_output()
+        public void Selecting_a_file_shows_a_still_of_it()
         {
-            string output = Media.NewOutput("play.ts");
-            Media.Run("ffmpeg", "-v error -f lavfi -i testsrc=duration=30 -f mpegts \"" + output + "\"");
             MainWindow.ForgetSettings();
             using (var window = new MainWindow())
             {
@@ -179,10 +177,20 @@ namespace Creator.Tests
                 {
                     window.Control<ListBox>("lstFiles").Items.Add(Media.Video);
                     window.Control<ListBox>("lstFiles").SelectedIndex = 0;
-                    window.Control<TextBox>("txtSavingDir").Text = output;
                 });
                 Assert.Equal(352, window.Get(() => window.Control<PictureBox>("picPreview").Image.Width));
+            }
+        }
 
+        [Fact]
+        public void Play_starts_ffplay_on_the_output()
+        {
+            string output = Media.NewOutput("play.ts");
+            Media.Run("ffmpeg", "-v error -f lavfi -i testsrc=duration=30 -f mpegts \"" + output + "\"");
+            MainWindow.ForgetSettings();
+            using (var window = new MainWindow())
+            {
+                window.Do(() => window.Control<TextBox>("txtSavingDir").Text = output);
                 window.Click("btnPlay");
                 var watch = System.Diagnostics.Stopwatch.StartNew();
                 System.Diagnostics.Process[] players;
@@ -191,6 +199,7 @@ namespace Creator.Tests
                     System.Threading.Thread.Sleep(100);
                 }
                 Assert.Single(players);
+                Assert.Contains(output, File.ReadAllText("/proc/" + players[0].Id + "/cmdline"));
                 players[0].Kill();
             }
         }
