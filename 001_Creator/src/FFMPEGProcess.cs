@@ -209,7 +209,7 @@ namespace Creator
                 string str_service_name = string.IsNullOrEmpty(service.ServiceName) ? "" : "-metadata service_name=\"" + service.ServiceName.Replace("\"", "\\\"") + "\"";
                 // The IDs are parsed as decimal and written as four hex digits. For example, "256"
                 // becomes 0x0100. Values above 65535 or non-numeric text throw.
-                string str_service_id = string.IsNullOrEmpty(service.ServiceID) ? "dx" : "-mpegts_service_id 0x" + Convert.ToUInt16(service.ServiceID).ToString("X4");
+                string str_service_id = string.IsNullOrEmpty(service.ServiceID) ? "" : "-mpegts_service_id 0x" + Convert.ToUInt16(service.ServiceID).ToString("X4");
                 string str_service_provider = string.IsNullOrEmpty(service.ServiceProvider) ? "" : "-metadata service_provider=\"" + service.ServiceProvider.Replace("\"", "\\\"") + "\"";
                 string str_transport_stream_id = string.IsNullOrEmpty(service.TSID) ? "" : "   -mpegts_transport_stream_id 0x" + Convert.ToUInt16(service.TSID).ToString("X4") + " ";
                 string str_original_network_id = string.IsNullOrEmpty(service.OriginalNetworkID) ? "" : "   -mpegts_original_network_id 0x" + Convert.ToUInt16(service.OriginalNetworkID).ToString("X4")  + " ";
@@ -380,22 +380,30 @@ namespace Creator
                 File.Copy(fileSource, filepath);
             }
             // The last piece is never added inside the loop unless it filled up, so it is added
-            // here. In the copy branch this is the only entry.
-            if (!separatePaths.Contains(filepath)) separatePaths.Add(filepath);
+            // here if it was written. In the copy branch this is the only entry.
+            if (!separatePaths.Contains(filepath) && File.Exists(filepath)) separatePaths.Add(filepath);
             return separatePaths;
         }
 
         public void Play(string fileFullName)
         {
-            this.RunProcess(this.FFplayPath, fileFullName);
+            this.RunProcess(this.FFplayPath, "\"" + fileFullName + "\"");
         }
 
         public void RequestCancel()
         {
             if (proc != null)
             {
-                proc.Close();
-                proc.Dispose();
+                try
+                {
+                    // Ending ffmpeg lets the WaitForExit in RunProcess return, which then releases
+                    // the handle.
+                    proc.Kill();
+                }
+                catch (InvalidOperationException)
+                {
+                    // The process has already exited and been released.
+                }
             }
         }
 
@@ -471,8 +479,7 @@ namespace Creator
             //构建日志缓存数据
             using (StreamWriter logWriter = new StreamWriter(curLogDir + curDayLogFile, true, Encoding.UTF8))
             {
-                // Milliseconds are not zero-padded here, so 5 ms is shown as ".5".
-                logWriter.WriteLine("[" + logTime.ToString("yyyy-MM-dd HH:mm:ss") + "." + logTime.Millisecond.ToString() + "] " + msg);
+                logWriter.WriteLine("[" + logTime.ToString("yyyy-MM-dd HH:mm:ss") + "." + logTime.Millisecond.ToString("000") + "] " + msg);
                 logWriter.AutoFlush = true;
             }
         }

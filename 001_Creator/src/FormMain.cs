@@ -212,7 +212,7 @@ namespace Creator
                 return;
             }
             // ffplay runs until its window closes, so it is waited for off the UI thread.
-            new Thread(() => new FFMPEGProcess().Play("\"" + output + "\"")) { IsBackground = true }.Start();
+            new Thread(() => new FFMPEGProcess().Play(output)) { IsBackground = true }.Start();
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -62,10 +63,10 @@ namespace Creator
                     NITSendingInterval = Convert.ToInt32(eTSConfig.Element("NITSendingInterval").Value),
                     OutputSize = Convert.ToString(eTSConfig.Element("OutputSize").Value),
                     OutputQuality = Convert.ToInt32(eTSConfig.Element("OutputQuality").Value),
-                    Rate = Convert.ToDecimal(eTSConfig.Element("Rate").Value),
+                    Rate = Convert.ToDecimal(eTSConfig.Element("Rate").Value, CultureInfo.InvariantCulture),
                     H264 = Convert.ToBoolean(eTSConfig.Element("H264").Value),
                     FilterNullPKT = Convert.ToBoolean(eTSConfig.Element("FilterNullPKT").Value),
-                    FileSeparatedSize = Convert.ToDecimal(eTSConfig.Element("FileSeparatedSize").Value),
+                    FileSeparatedSize = Convert.ToDecimal(eTSConfig.Element("FileSeparatedSize").Value, CultureInfo.InvariantCulture),
                     RememberSetting = Convert.ToBoolean(eTSConfig.Element("RememberSetting").Value)
                 };
 

@@ -179,8 +179,8 @@ namespace DTVProcess
                             llPcrDiff = llPcr - llPcr1;
                         else
                         {
-                            // Handles the PCR counter wrapping past 2^33.
-                            llPcrDiff = (Int64)0x0000000200000000 - (llPcr1 - llPcr);
+                            // Handles the PCR counter wrapping past 2^33 * 300.
+                            llPcrDiff = (Int64)0x0000000200000000 * 300 - (llPcr1 - llPcr);
                         }
                         // PCR runs at 27 MHz (300 * 90000), e.g. 1000 packets of 188 bytes in 0.5
                         // s gives 3,008,000 bit/s.
@@ -195,8 +195,7 @@ namespace DTVProcess
                     }
                 }
             }
-            // Returns 0 when fewer than two PCRs are found; the caller divides by a count that
-            // comes from this value.
+            // Returns 0 when fewer than two PCRs are found.
             return 0;
         }
     }

@@ -147,7 +147,7 @@ namespace DTVProcess
 
                     for (; TDIndex < TSInfos[TSIndex].Descriptors.Count; TDIndex++)
                     {
-                        if (temp.Count + 4 + TSInfos[TSIndex].Descriptors.CalcByteCount() > sectionLength)
+                        if (temp.Count + 4 + TSInfos[TSIndex].Descriptors[TDIndex].Length > sectionLength)
                         {
                             break;
                         }

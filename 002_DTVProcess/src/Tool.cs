@@ -15,8 +15,7 @@ namespace DTVProcess
         /// <returns></returns>
         public static int CalcByteCount(this IList<byte[]> lst)
         {
-            // Total byte count over all arrays, used to test whether a transport stream's
-            // descriptors fit in a section.
+            // Total byte count over all arrays.
             int result = 0;
             foreach (byte[] item in lst)
             {

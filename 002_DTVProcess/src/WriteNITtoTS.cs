@@ -43,17 +43,15 @@ namespace DTVProcess
             int rate = cr.TSFile_GetBitRate(sourceFile, ref pkt, ref offset);
 
             //计算每隔几个分组 写入 NIT
-            int count = (int)(rate * (nitInterval / 1000.0) / 8 / 188);
+            int count = Math.Max(1, (int)(rate * (nitInterval / 1000.0) / 8 / 188));
 
             using (System.IO.FileStream stream = System.IO.File.OpenRead(sourceFile))
             {
                 //跳过TS头之前的偏移
                 int i = 0;
-                // The packet count below is taken from the whole file length, not the length after
-                // the offset.
                 stream.Seek(offset, SeekOrigin.Begin);
                 //取得文件内有多少{长度为188的分组}
-                long length = stream.Length / 188;
+                long length = (stream.Length - offset) / 188;
                 //本区间内 已经写入的 listByte 分组数
                 int j = 0;
                 //在目标分组内 已经写入多少 NIT Section
@@ -62,7 +60,7 @@ namespace DTVProcess
                 using (System.IO.FileStream outputFileStream = new FileStream(destinationFile, FileMode.Create, FileAccess.Write))
                 {
                     //读取文件内容 并加以替换
-                    for (; i < length - 1 ; i++)
+                    for (; i < length ; i++)
                     {
                         //创建一个188的分组
                         byte[] t = new byte[188];

@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -51,6 +53,8 @@ namespace Creator.Tests
                 });
                 window.Click("btnCreate");
                 AssertSucceeded(window.WaitForMessage(180));
+                // The next start is on a machine whose decimal separator is a comma.
+                window.Do(() => Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE"));
             }
 
             // The service, as ffmpeg wrote it and ffprobe reads it.
@@ -86,6 +90,9 @@ namespace Creator.Tests
             Assert.All(pieces, p => Assert.True(new FileInfo(p).Length <= 0.1 * 1024 * 1024));
             Assert.Equal(File.ReadAllBytes(output), pieces.SelectMany(File.ReadAllBytes).ToArray());
 
+            // SeparateFile names just the pieces it wrote.
+            Assert.Equal(pieces, new FFMPEGProcess().SeparateFile(output, (long)(0.1 * 1024 * 1024)).Select(p => p.Replace('\\', '/')));
+
             // Each step is in the day's log.
             string log = Path.Combine("/CreatorTXTLog", DateTime.Now.ToString("yyyyMM"), DateTime.Now.ToString("yyyy-MM-dd") + ".txt");
             Assert.Contains("Write NIT", File.ReadAllText(log));
@@ -98,6 +105,8 @@ namespace Creator.Tests
                 Assert.Equal(0x0304u, window.Get(() => window.Control<DecOrHex>("decOriginalNetworkID").DecHex));
                 Assert.Equal("0304", window.Get(() => window.Control<DecOrHex>("decOriginalNetworkID").Controls[0].Controls[0].Text));
                 Assert.Equal(800, window.Get(() => window.Control<DataGridView>("dgvLCN").Rows[1].Cells[1].Value));
+                Assert.Equal(0.1m, window.Get(() => window.Control<NumericUpDown>("numFileSeparatedSize").Value));
+                window.Do(() => Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture);
             }
         }
 
@@ -134,6 +143,13 @@ namespace Creator.Tests
             {
                 Assert.Equal(0, window.Get(() => window.Control<ListBox>("lstFiles").Items.Count));
             }
+
+            // A service without an ID is joined all the same.
+            string joined = Media.NewOutput("no id.ts");
+            var process = new FFMPEGProcess();
+            process.strfinalvideo = string.Format(process.strfinalvideo, 1, 1, 3, "-vcodec mpeg2video");
+            process.ProcessVideoConcat(new[] { output }, joined, new Service() { ServiceName = "No ID" });
+            Assert.Contains("service_name=No ID", Media.Probe(joined, "program_tags=service_name"));
         }
 
         [Fact]
@@ -165,6 +181,18 @@ namespace Creator.Tests
             }
             Assert.Empty(System.Diagnostics.Process.GetProcessesByName("ffmpeg"));
             Assert.False(File.Exists(output));
+
+            // RequestCancel ends the conversion that is running: here one of a live source (a pipe)
+            // that would not end by itself.
+            string live = Media.NewOutput("live.mpg");
+            Media.Run("mkfifo", "\"" + live + "\"");
+            var process = new FFMPEGProcess();
+            var conversion = new Thread(() => process.ProcessVideo(live, Media.NewOutput("requested.ts")));
+            conversion.Start();
+            Thread.Sleep(2000);
+            process.RequestCancel();
+            Assert.True(conversion.Join(TimeSpan.FromSeconds(10)));
+            Assert.Empty(System.Diagnostics.Process.GetProcessesByName("ffmpeg"));
         }
 
         [Fact]
@@ -185,7 +213,7 @@ namespace Creator.Tests
         [Fact]
         public void Play_starts_ffplay_on_the_output()
         {
-            string output = Media.NewOutput("play.ts");
+            string output = Media.NewOutput("play me.ts");
             Media.Run("ffmpeg", "-v error -f lavfi -i testsrc=duration=30 -f mpegts \"" + output + "\"");
             MainWindow.ForgetSettings();
             using (var window = new MainWindow())
@@ -199,7 +227,7 @@ namespace Creator.Tests
                     System.Threading.Thread.Sleep(100);
                 }
                 Assert.Single(players);
-                Assert.Contains(output, File.ReadAllText("/proc/" + players[0].Id + "/cmdline"));
+                Assert.Contains(output, File.ReadAllText("/proc/" + players[0].Id + "/cmdline").Split('\0'));
                 players[0].Kill();
             }
         }

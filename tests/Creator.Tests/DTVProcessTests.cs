@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using DTVProcess;
 using Xunit;
 
@@ -38,6 +40,25 @@ namespace Creator.Tests
             Assert.Single(sections);
             Assert.Equal(sections[0].Length - 3, CRCGenerator.GetSectionLength(sections[0]));
             Assert.True(CrcChecks(sections[0]));
+
+            // Descriptors that together do not fit in one section go on in the next.
+            ts.Descriptors = Enumerable.Repeat(ts.Descriptors[0], 5).ToList();
+            var building = Task.Run(() => NITGeneratorBLL.GenerateNITSections(new NitInfo() { NetworkId = 2 }, new List<TsInfo>() { ts }));
+            Assert.True(building.Wait(TimeSpan.FromSeconds(10)));
+            Assert.Equal(2, building.Result.Count);
+            Assert.All(building.Result, section => Assert.True(CrcChecks(section)));
+        }
+
+        [Fact]
+        public void NIT_goes_into_a_stream_at_an_interval_shorter_than_a_packet()
+        {
+            string source = Media.NewOutput("source.ts");
+            Media.Run("ffmpeg", "-v error -f lavfi -i testsrc=size=320x240:duration=2 -b:v 500k -f mpegts -muxrate 1M \"" + source + "\"");
+            var ts = new TsInfo() { TsId = 1, OriginalNetworkId = 2, Descriptors = new List<byte[]>() { NITGeneratorBLL.GetPrivateDataSepcifierDes(0x28).ToArray() } };
+            string output = Media.NewOutput("nit.ts");
+
+            WriteNITtoTS.WriteNIT(source, output, NITGeneratorBLL.GenerateNITSections(new NitInfo() { NetworkId = 2 }, new List<TsInfo>() { ts }), 1);
+            Assert.Contains(Media.Packets(output), p => Media.Pid(p) == 0x10);
         }
 
         [Fact]
