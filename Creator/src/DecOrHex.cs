@@ -28,7 +28,7 @@ namespace Creator
         private TextBox txtHexDec;
         private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
         private System.Windows.Forms.RadioButton radHex;
-        private System.Windows.Forms.RadioButton radDecPMTPID;
+        private System.Windows.Forms.RadioButton radDec;
         private System.ComponentModel.IContainer components = null;
         private uint _DecHex = 0;
         private uint _DecHexMaxValue;
@@ -50,7 +50,7 @@ namespace Creator
             this.txtHexDec = new System.Windows.Forms.TextBox();
             this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
             this.radHex = new System.Windows.Forms.RadioButton();
-            this.radDecPMTPID = new System.Windows.Forms.RadioButton();
+            this.radDec = new System.Windows.Forms.RadioButton();
             this.flowLayoutPanel1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -69,7 +69,7 @@ namespace Creator
             // 
             this.flowLayoutPanel1.Controls.Add(this.txtHexDec);
             this.flowLayoutPanel1.Controls.Add(this.radHex);
-            this.flowLayoutPanel1.Controls.Add(this.radDecPMTPID);
+            this.flowLayoutPanel1.Controls.Add(this.radDec);
             this.flowLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.flowLayoutPanel1.Location = new System.Drawing.Point(0, 0);
             this.flowLayoutPanel1.Name = "flowLayoutPanel1";
@@ -90,18 +90,18 @@ namespace Creator
             this.radHex.UseVisualStyleBackColor = true;
             this.radHex.CheckedChanged += new System.EventHandler(this.radHex_CheckedChanged);
             // 
-            // radDecPMTPID
+            // radDec
             // 
-            this.radDecPMTPID.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.radDecPMTPID.AutoSize = true;
-            this.radDecPMTPID.Location = new System.Drawing.Point(139, 4);
-            this.radDecPMTPID.Name = "radDecPMTPID";
-            this.radDecPMTPID.Size = new System.Drawing.Size(45, 17);
-            this.radDecPMTPID.TabIndex = 35;
-            this.radDecPMTPID.TabStop = true;
-            this.radDecPMTPID.Text = "Dec";
-            this.radDecPMTPID.UseVisualStyleBackColor = true;
-            this.radDecPMTPID.CheckedChanged += new System.EventHandler(this.radDecPMTPID_CheckedChanged);
+            this.radDec.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.radDec.AutoSize = true;
+            this.radDec.Location = new System.Drawing.Point(139, 4);
+            this.radDec.Name = "radDec";
+            this.radDec.Size = new System.Drawing.Size(45, 17);
+            this.radDec.TabIndex = 35;
+            this.radDec.TabStop = true;
+            this.radDec.Text = "Dec";
+            this.radDec.UseVisualStyleBackColor = true;
+            this.radDec.CheckedChanged += new System.EventHandler(this.radDec_CheckedChanged);
             // 
             // DecOrHex
             // 
@@ -182,9 +182,9 @@ namespace Creator
             }
         }
 
-        private void radDecPMTPID_CheckedChanged(object sender, EventArgs e)
+        private void radDec_CheckedChanged(object sender, EventArgs e)
         {
-            if (radDecPMTPID.Checked)
+            if (radDec.Checked)
             {
                 SetDecHex();
             }

@@ -26,7 +26,7 @@ namespace Creator.Tests
                     box.Text = "1F";
                     Assert.Equal(0x1Fu, control.DecHex);
 
-                    Part<RadioButton>(control, "radDecPMTPID").Checked = true;
+                    Part<RadioButton>(control, "radDec").Checked = true;
                     Assert.Equal("31", box.Text);
                     box.Text = "300";
                     Assert.Equal(300u, control.DecHex);
