@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 using System.Diagnostics;
-using System.Timers;
 using System.Configuration;
-using System.Runtime.InteropServices;
 using System.Threading;
 using System.Globalization;
 
@@ -36,7 +34,7 @@ namespace Creator
         /// be filled in with string.Format.
         /// </summary>
         public string strfinalvideo = " -r 25 -b:v {0}M -minrate {0}M -maxrate {0}M -bufsize {1}M  -b:a 192k -f mpegts -muxrate {2}M {3} ";//输出最终的视频流
-        public string strAVQquality = " -q:v 0 -q:a 0";//输入视频和图片的质量
+        public string strAVQuality = " -q:v 0 -q:a 0";//输入视频和图片的质量
         #endregion
 
         private string RunProcess(string ffmpegPath, string Parameters)
@@ -48,7 +46,6 @@ namespace Creator
             startinfo.RedirectStandardError = true;
 
             string outputString = null;
-            StreamReader sr = null;
             try
             {
                 // proc is kept in a field so RequestCancel and other calls can reach the running
@@ -65,14 +62,6 @@ namespace Creator
             catch (Exception)
             {
                 outputString = string.Empty;
-            }
-            finally
-            {
-                if (sr != null)
-                {
-                    sr.Close();
-                    sr.Dispose();
-                }
             }
             return outputString;
         }
@@ -94,7 +83,7 @@ namespace Creator
         {
             if (StopProcess)
             {
-                IList<string> newFiles = this.CopyFileAsJPG(fileFullNames, size);
+                this.CopyFileAsJPG(fileFullNames, size);
                 StringBuilder imgParas = new StringBuilder();
 
                 // This pattern depends on the files produced by CopyFileAsJPG in destinPath.
@@ -110,7 +99,7 @@ namespace Creator
                 // One frame lasts pictureDuration seconds. For example, 4 s gives 0.25 fps.
                 // InvariantCulture keeps the decimal point a dot. pictureDuration must not be 0.
                 double framerate = 1.0d / pictureDuration;
-                String strtxt = "   -r " + framerate.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + imgParas.ToString() + " -c:a aac -strict experimental " + this.strAVQquality + " -y \"" + savingDir + "\"";
+                String strtxt = "   -r " + framerate.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + imgParas.ToString() + " -c:a aac -strict experimental " + this.strAVQuality + " -y \"" + savingDir + "\"";
                 this.RunProcess(this.FFmpegPath, strtxt);
             }
         }
@@ -133,7 +122,7 @@ namespace Creator
             foreach (string item in filenames)
             {
                 oriFullName = item;
-                destFullName = this.destinPath + this.setImageIndex(index);
+                destFullName = this.destinPath + this.FormatImageName(index);
                 RunProcess(this.FFmpegPath, "   -i \"" + oriFullName + "\" -s " + size + "   -pix_fmt yuv420p   -y \"" + destFullName + "\"");
 
                 index++;
@@ -149,7 +138,7 @@ namespace Creator
                     // The encoded files are renamed to image000, image001 and so on, which matches
                     // the image%03d.jpg pattern that processImage reads. Files that failed to
                     // encode are skipped, so the numbering stays free of gaps.
-                    destFullName = this.destinPath + "image" + this.setImageIndex(fileIndex);
+                    destFullName = this.destinPath + "image" + this.FormatImageName(fileIndex);
                     fileinfo.CopyTo(destFullName, true);
                     // The first picture is written as both image000 and image001, so the list gets
                     // one extra entry and the sequence becomes one frame longer.
@@ -157,7 +146,7 @@ namespace Creator
                     {
                         newFiles.Add(destFullName);  //第一张图片复制多次，保证下一张的正确显示
                         fileIndex = 1;
-                        destFullName = this.destinPath + "image" + this.setImageIndex(fileIndex);
+                        destFullName = this.destinPath + "image" + this.FormatImageName(fileIndex);
                         fileinfo.CopyTo(destFullName, true);
                     }
                     fileinfo.Delete();
@@ -173,7 +162,7 @@ namespace Creator
         /// </summary>
         /// <param name="n"></param>
         /// <returns></returns>
-        private string setImageIndex(int n)
+        private string FormatImageName(int n)
         {
             // PadLeft(3) gives three digits up to 999. Index 1000 and above produce longer names
             // that image%03d does not match.
@@ -188,7 +177,7 @@ namespace Creator
             if (StopProcess)
             {
                 StringBuilder paras = new StringBuilder();
-                paras.Append(" -i \"" + fileFullName + "\"   " + this.strAVQquality + " -y \"" + savingDir + "\"");
+                paras.Append(" -i \"" + fileFullName + "\"   " + this.strAVQuality + " -y \"" + savingDir + "\"");
                 this.RunProcess(this.FFmpegPath, paras.ToString());
             }
         }
@@ -203,8 +192,7 @@ namespace Creator
                 StringBuilder paras = new StringBuilder();
                 for (int i = 0; i < fileFullNames.Count; i++)
                 {
-                    string str_videoDir = fileFullNames[i];
-                    paras.Append(str_videoDir + "|");
+                    paras.Append(fileFullNames[i] + "|");
                 }
                 string str_service_name = string.IsNullOrEmpty(service.ServiceName) ? "" : "-metadata service_name=\"" + service.ServiceName.Replace("\"", "\\\"") + "\"";
                 // The IDs are parsed as decimal and written as four hex digits. For example, "256"
@@ -218,7 +206,7 @@ namespace Creator
 
                 // The clips are joined with ffmpeg's concat protocol, which takes the paths
                 // separated by '|'. The trailing separator is trimmed off before use.
-                this.RunProcess(this.FFmpegPath, " -i  concat:\"" + paras.ToString().TrimEnd('|') + "\"   " + this.strfinalvideo + " -c:a aac -strict experimental -ar 48000  " + this.strAVQquality + " " +
+                this.RunProcess(this.FFmpegPath, " -i  concat:\"" + paras.ToString().TrimEnd('|') + "\"   " + this.strfinalvideo + " -c:a aac -strict experimental -ar 48000  " + this.strAVQuality + " " +
                     str_service_name + " " + str_service_id + " " + str_service_provider + " " + str_transport_stream_id+ " " + str_original_network_id + " " + str_start_pid+ "  -y  \"" + savingDir + "\"");
             }
         }
@@ -328,12 +316,12 @@ namespace Creator
 
                     byte[] temb = new byte[remSize];
                     long totallength = 0;//本次累计
-                    var seek = fs.Read(temb, 0, remSize);
+                    var readCount = fs.Read(temb, 0, remSize);
                     // Pieces are opened in Append mode, so a file left by an earlier run must be
                     // deleted first, or the old bytes would stay at its start.
                     if (File.Exists(filepath))
                         File.Delete(filepath);
-                    while (seek > 0)
+                    while (readCount > 0)
                     {
                         try
                         {
@@ -341,9 +329,9 @@ namespace Creator
                             using (var tems = new FileStream(filepath, FileMode.Append, FileAccess.Write))
                             {
                                 if (tems.CanWrite)
-                                    tems.Write(temb, 0, seek);
+                                    tems.Write(temb, 0, readCount);
 
-                                totallength += seek;
+                                totallength += readCount;
 
                                 // A new piece is started when one more full chunk would overflow
                                 // separateSize. As a result, a piece never exceeds the limit, but
@@ -369,7 +357,7 @@ namespace Creator
                         }
                         temb = new byte[remSize];
                         if (fs.CanRead)
-                            seek = fs.Read(temb, 0, remSize);
+                            readCount = fs.Read(temb, 0, remSize);
                     }
                 }
             }

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Windows.Forms;
 using System.Xml.Linq;
 using DTVProcess;
 
@@ -34,16 +33,16 @@ namespace Creator
                         (from efile in eTSConfig.Elements("FileNames").Elements()
                          select new MyFile()
                                     {
-                                        FileName =Convert.ToString(efile.Element("FileName").Value)
+                                        FileName = efile.Element("FileName").Value
                                     }).ToList(),
 
                    
-                    AudioPath = Convert.ToString(eTSConfig.Element("AudioPath").Value),
-                    SavingDir = Convert.ToString(eTSConfig.Element("SavingDir").Value),
+                    AudioPath = eTSConfig.Element("AudioPath").Value,
+                    SavingDir = eTSConfig.Element("SavingDir").Value,
                     PictureDuration = Convert.ToInt32(eTSConfig.Element("PictureDuration").Value),
                     ServiceID = Convert.ToInt32(eTSConfig.Element("ServiceID").Value),
-                    ServiceName = Convert.ToString(eTSConfig.Element("ServiceName").Value),
-                    ServiceProvider = Convert.ToString(eTSConfig.Element("ServiceProvider").Value),
+                    ServiceName = eTSConfig.Element("ServiceName").Value,
+                    ServiceProvider = eTSConfig.Element("ServiceProvider").Value,
                     PmtPID = Convert.ToInt32(eTSConfig.Element("PmtPID").Value),
                     TSID = Convert.ToInt32(eTSConfig.Element("TSID").Value),
                     OriginalNetworkID = Convert.ToInt32(eTSConfig.Element("OriginalNetworkID").Value),
@@ -61,7 +60,7 @@ namespace Creator
 
                     PrivateData = Convert.ToUInt32(eTSConfig.Element("PrivateData").Value),
                     NITSendingInterval = Convert.ToInt32(eTSConfig.Element("NITSendingInterval").Value),
-                    OutputSize = Convert.ToString(eTSConfig.Element("OutputSize").Value),
+                    OutputSize = eTSConfig.Element("OutputSize").Value,
                     OutputQuality = Convert.ToInt32(eTSConfig.Element("OutputQuality").Value),
                     Rate = Convert.ToDecimal(eTSConfig.Element("Rate").Value, CultureInfo.InvariantCulture),
                     H264 = Convert.ToBoolean(eTSConfig.Element("H264").Value),
