@@ -13,7 +13,7 @@ namespace DTVProcess
         /// </summary>
         /// <param name="tsfilePath">TS文件路径</param>
         /// <param name="pnType188204">188还是204</param>
-        /// <param name="pnOffset">如果不从头开始，则返回TS头的便宜值</param>
+        /// <param name="pnOffset">如果不从头开始，则返回TS头的偏移值</param>
         /// <returns>返回获取情况，0表示失败，1表示成功</returns>
         public int TSFile_GetPktTypeOffset(string tsfilePath, ref int pnType188204, ref int pnOffset)
         {
@@ -81,7 +81,7 @@ namespace DTVProcess
         /// </summary>
         /// <param name="fileSource"></param>
         /// <param name="nPkT188204">188还是204类型的暂不确定</param>
-        /// <param name="nTSOffset">如果不从第一个字节开始，则便宜量</param>
+        /// <param name="nTSOffset">如果不从第一个字节开始，则偏移量</param>
         /// <returns></returns>
         public int TSFile_GetBitRate(string fileSource, ref int nPkT188204, ref int nTSOffset)
         {
@@ -91,7 +91,7 @@ namespace DTVProcess
             int nPid = 0;
             int nPid1 = 0;
             int nPcrFlag = 0;
-            int nAdapationFieldLength = 0;
+            int nAdaptationFieldLength = 0;
             long llPcr = 0;
             long llPcr1 = 0;
             long llPcrbase = 0;
@@ -125,8 +125,8 @@ namespace DTVProcess
                         continue;
                     }
 
-                    // Only packets with adaptation_field_control = 2 (adaptation field only) are
-                    // used; the shift also takes in the scrambling bits.
+                    // Only unscrambled packets with an adaptation field (adaptation_field_control 2
+                    // or 3) are used; the shift also takes in the scrambling bits.
                     if ((pBuf[3] >> 5) != 1)
                     {
                         continue;
@@ -140,8 +140,8 @@ namespace DTVProcess
 
                     nIndex = 4;
 
-                    nAdapationFieldLength = pBuf[nIndex++];
-                    if (nAdapationFieldLength <= 0)
+                    nAdaptationFieldLength = pBuf[nIndex++];
+                    if (nAdaptationFieldLength <= 0)
                     {
                         continue;
                     }
@@ -184,7 +184,7 @@ namespace DTVProcess
                         }
                         // PCR runs at 27 MHz (300 * 90000), e.g. 1000 packets of 188 bytes in 0.5
                         // s gives 3,008,000 bit/s.
-                        dBitRate = (j - i) * nPkT188204 * 8 / (double)((double)llPcrDiff / (300 * 90000));
+                        dBitRate = (j - i) * nPkT188204 * 8 / ((double)llPcrDiff / (300 * 90000));
                         nBitRate = (Int32)(dBitRate);
                         return nBitRate;
                     }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -29,7 +28,6 @@ namespace DTVProcess
                 byte[] resultValue = temp[i];
 
                 #region 组Section结构
-                resultValue[1] = 0;
                 // Section length counts the bytes after the 3-byte prefix, so a 40-byte array gets
                 // 37; 0xF0 sets the fixed high bits.
                 resultValue[1] = (byte)(0xF0 | ((resultValue.Length - 3) >> 8));
@@ -72,31 +70,29 @@ namespace DTVProcess
             IList<byte[]> result = new List<byte[]>();
             IList<byte> temp = new List<byte>();
 
-            int c1 = 0;
             int TSIndex = 0;
             int TDIndex = 0;
 
-            int c3 = 0;
+            int descriptorsLengthIndex = 0;
             int byteCountDescriptors = 0;
             int byteCountTransports = 0;
 
-            int n_loop_p = 0;
+            int transportsLengthIndex = 0;
             int des_len = 0;
-            byte lll; ;
-            byte[] temp1 = new byte[10];
+            byte[] header;
 
             while (true)
             {
                 temp = new List<byte>();
-                temp1 = new byte[10];
+                header = new byte[10];
 
                 // 0x40 is the NIT table id; bytes 1 to 7 are filled in later by
                 // GenerateNITSections.
-                temp1[0] = 0x40;
+                header[0] = 0x40;
 
                 #region 拷贝数组
 
-                ArrayToList(temp1, temp);
+                ArrayToList(header, temp);
 
                 #endregion
 
@@ -108,12 +104,11 @@ namespace DTVProcess
                 temp[9] = (byte)(des_len & 0xFF);
                 // Position of the 2-byte transport stream loop length, written once the loop is
                 // built.
-                n_loop_p = temp.Count;
+                transportsLengthIndex = temp.Count;
                 byteCountTransports = 0;
 
-                lll = 0xF0;
-                temp.Add(lll); lll = 0x00;
-                temp.Add(lll);
+                temp.Add(0xF0);
+                temp.Add(0x00);
 
                 for (; TSIndex < TSInfos.Count; TSIndex++, TDIndex = 0)
                 {
@@ -125,20 +120,16 @@ namespace DTVProcess
                         break;
                     }
 
-                    lll = (byte)((TSInfos[TSIndex].TsId >> 8) & 0xff);
-                    temp.Add(lll);
-                    lll = (byte)(TSInfos[TSIndex].TsId & 0xff);
-                    temp.Add(lll);
+                    temp.Add((byte)((TSInfos[TSIndex].TsId >> 8) & 0xff));
+                    temp.Add((byte)(TSInfos[TSIndex].TsId & 0xff));
 
-                    lll = (byte)((TSInfos[TSIndex].OriginalNetworkId >> 8) & 0xff);
-                    temp.Add(lll);
+                    temp.Add((byte)((TSInfos[TSIndex].OriginalNetworkId >> 8) & 0xff));
 
-                    lll = (byte)(TSInfos[TSIndex].OriginalNetworkId & 0xff);
-                    temp.Add(lll);
+                    temp.Add((byte)(TSInfos[TSIndex].OriginalNetworkId & 0xff));
 
                     // Position of this stream's descriptor loop length, filled after its
                     // descriptors are added.
-                    c3 = temp.Count;
+                    descriptorsLengthIndex = temp.Count;
                     temp.Add(0);
                     temp.Add(0);
 
@@ -152,15 +143,15 @@ namespace DTVProcess
                             break;
                         }
 
-                        ArrayToList(TSInfos[TSIndex].Descriptors[TDIndex].ToArray<byte>(), temp);
+                        ArrayToList(TSInfos[TSIndex].Descriptors[TDIndex], temp);
 
                         byteCountDescriptors += TSInfos[TSIndex].Descriptors[TDIndex].Length;
                     }
 
                     byteCountTransports += byteCountDescriptors;
 
-                    temp[c3] = (byte)(0xf0 | ((byteCountDescriptors >> 8) & 0x0f));
-                    temp[c3 + 1] = (byte)(byteCountDescriptors & 0xFF);
+                    temp[descriptorsLengthIndex] = (byte)(0xf0 | ((byteCountDescriptors >> 8) & 0x0f));
+                    temp[descriptorsLengthIndex + 1] = (byte)(byteCountDescriptors & 0xFF);
 
                     // Not every descriptor fitted, so the section is closed here and the same
                     // stream goes on in the next pass.
@@ -170,13 +161,13 @@ namespace DTVProcess
                     }
                 }
 
-                temp[n_loop_p] = (byte)(0xFF0 | ((byteCountTransports >> 8) & 0x0f));
-                temp[n_loop_p + 1] = (byte)(byteCountTransports & 0xFF);
+                temp[transportsLengthIndex] = (byte)(0xF0 | ((byteCountTransports >> 8) & 0x0f));
+                temp[transportsLengthIndex + 1] = (byte)(byteCountTransports & 0xFF);
 
                 // The 4 CRC bytes are placeholders; SetSectionCRC overwrites them later.
                 AddCRC(result, temp);
 
-                if (TSIndex >= TSInfos.Count && c1 >= 0)
+                if (TSIndex >= TSInfos.Count)
                 {
                     break;
                 }
@@ -196,11 +187,9 @@ namespace DTVProcess
 
         private static void ArrayToList(byte[] resource, IList<byte> returnLst)
         {
-            byte b;
             foreach (byte item in resource)
             {
-                b = item;
-                returnLst.Add(b);
+                returnLst.Add(item);
             }
         }
 
@@ -276,10 +265,10 @@ namespace DTVProcess
         public static IList<byte> GetPrivateDataSepcifierDes(uint data)
         {
             byte tag = 0x5F;
-            byte lenght = 0x04;
+            byte length = 0x04;
             IList<byte> result = new List<byte>();
             DTVProcess.Tool.ToByteArray(tag, ref result);
-            DTVProcess.Tool.ToByteArray(lenght, ref result);
+            DTVProcess.Tool.ToByteArray(length, ref result);
             DTVProcess.Tool.ToByteArray(data, ref result);
             return result;
 

@@ -13,7 +13,7 @@ namespace DTVProcess
         /// </summary>
         private Int32 _networkId;
         /// <summary>
-        /// Gets or Sets the _networkName 网络名犯.
+        /// Gets or Sets the _networkName 网络名称.
         /// </summary>
         private String _networkName;
         /// <summary>

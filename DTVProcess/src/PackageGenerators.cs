@@ -9,7 +9,7 @@ namespace DTVProcess
     /// </summary>
     public class PackageGenerators
     {
-        #region 单利
+        #region 单例
 
         public PackageGenerators()
         {

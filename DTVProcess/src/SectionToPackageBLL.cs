@@ -43,11 +43,11 @@ namespace DTVProcess
             // Sets payload_unit_start_indicator only on a section's first packet.
             byte b2 = (byte)((StartPackage ? 1 : 0) << 6);
             byte b3 = 0x20;
-            byte b4 = (byte)(((ushort)PID & 0x1FFF) >> 8);
+            byte b4 = (byte)((PID & 0x1FFF) >> 8);
 
             result[1] = (byte)(b1 | b2 | b3 | b4);
 
-            result[2] = (byte)(((ushort)PID & 0xFF));
+            result[2] = (byte)(PID & 0xFF);
 
             byte b5 = 0x0;
             // 0x10 means payload only, with no adaptation field.
@@ -189,7 +189,7 @@ namespace DTVProcess
                 throw new Exception("NOT 188 or 204");
             }
 
-            byte k = (byte)pkt[3];
+            byte k = pkt[3];
             // Keeps the upper 4 header bits and puts ContinuityCounter mod 16 in the low 4.
             pkt[3] = (byte)((k & 0xF0) | (ContinuityCounter % 16));
         }
